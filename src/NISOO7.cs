@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public partial class NISOO7
+public partial class TORRORIO
 {
 public sealed partial class CKB : IDisposable
 {
