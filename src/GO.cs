@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
-using static NISOO7;
+using static TORRORIO;
+using NISOO7 = TORRORIO;
 
 /// <summary>
 /// Static factory for the scene's 3D interface. Every object made through an Add* method is also
@@ -531,17 +532,17 @@ public class GO : MonoBehaviour
         lstC.Add(C); CLstGO.C = C;
         return lstC;
     }
-    public static System.Collections.Generic.List<NISOO7.AC> AddText(string name, string text, Color32 color, int fontSize, Vector3 position, string key)
+    public static System.Collections.Generic.List<NISOO7.AC> AddText(string textName, string text, Color32 color, int fontSize, Vector3 position, string key)
     {
         System.Collections.Generic.List<NISOO7.AC> lstC = new System.Collections.Generic.List<NISOO7.AC>();
-        GameObject go = GO.CreateText3D(name, text, color, fontSize, position, GO.scaleText3D, false, true);
+        GameObject go = GO.CreateText3D(textName, text, color, fontSize, position, GO.scaleText3D, false, true);
 
         // The text is kept as bytes in b. RestoreGO converts it back with ToStr.
-        NISOO7.AC c = new NISOO7.AC() { text = name, t = "Text", n = "false", k = "true", l = fontSize.ToString(), b = AC.ToBA(text) };
+        NISOO7.AC c = new NISOO7.AC() { text = textName, t = "Text", n = "false", k = "true", l = fontSize.ToString(), b = AC.ToBA(text) };
         c.C = new NISOO7.AC() { t = "color", Link = color };
         c.C = new NISOO7.AC() { t = "position", Link = position };
         c.C = new NISOO7.AC() { t = "scale", Link = GO.scaleText3D };
-        NISOO7.AC C = new NISOO7.AC { text = name, t = "GO", k = key, Link = go, A = new NISOO7.AC.AA { C = c } };
+        NISOO7.AC C = new NISOO7.AC { text = textName, t = "GO", k = key, Link = go, A = new NISOO7.AC.AA { C = c } };
 
         lstC.Add(C); CLstGO.C = C;
         return lstC;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TORRORIO;
+using static TORRORIO;
 /// <summary>
 /// Static page with a three-state lifecycle: null means never built, "Visible" means shown, and
 /// "Closed" means hidden but kept for Restore.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TORRORIO;
+using static TORRORIO;
 using System.Collections.Generic;
 /// <summary>
 /// About page for the concept, with the same null/"Visible"/"Closed" lifecycle as the other pages.

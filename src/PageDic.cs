@@ -1,5 +1,5 @@
 using UnityEngine;
-using TORRORIO;
+using static TORRORIO;
 using System.Collections.Generic;
 /// <summary>
 /// Dictionary page. The entered word, the on-screen keyboard and the results are built in separate

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TORRORIO;
+using static TORRORIO;
 /// <summary>
 /// Feedback page with two forms: a message and an e-mail. Both share one on-screen keyboard, which
 /// returns here through Index(par).
@@ -15,6 +15,7 @@ public class PageFeedback{
     KeyBoard.InitPage(x,y,z);
   }
   static public void Index(string par){
+    GO.DestroyGObyKey(key+"KeyBoard");
     // "feedback" return: the typed text is shown with a Send link carrying it, and the mail input
     // link is restored alongside.
     if(par=="feedback"){

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Lab page. It links out to four sub-pages, each shown as an icon next to a two-line text link.
+/// Lab page. It links out to five sub-pages, each shown as an icon next to a two-line text link.
 /// </summary>
 public class PageLab
 {
@@ -67,14 +67,14 @@ public class PageLab
 
       int textHttpFontSize0 = 14;
 
-      // The rows are 1.0 apart, at _y + 1.1, + 0.1, - 0.9 and - 1.9. Each icon sits 0.2 right of
+      // The rows are 1.0 apart, at _y + 1.1, + 0.1, - 0.9, - 1.9 and - 2.9. Each icon sits 0.2 right of
       // and 0.4 above its text.
       Vector3 positionTextHttp0 = new Vector3(_x - 1.2f,
                                               _y + 1.1f,
                                               _z);
 
       // The file, the 0.4 by 0.4 size and the font size 14 are declared once and reused by all
-      // four rows.
+      // five rows.
       string file = "blueball.png";
       float width0 = 0.4f;
       float height0 = 0.4f;
@@ -181,6 +181,34 @@ public class PageLab
                               key);
 
       //--
+
+      string textHttp4 = "Join testing\nТестування Приєднання";
+
+      string textHttpUnderline4 = "____________\n____________________";
+
+      Vector3 positionTextHttp4 = new Vector3(_x - 1.2f,
+                                              _y - 2.9f,
+                                              _z);
+
+      Vector3 positionImage4 = new Vector3(_x - 1.0f,
+                                          _y - 2.5f,
+                                          _z);
+
+      GO.AddImageTextUnderlineLink(
+                              "textTestJoinLab",
+                              file,
+                              textHttp4,
+                              textHttpUnderline4,
+                              GO.ColorBlue,
+                              textHttpFontSize0,
+                              width0,
+                              height0,
+                              positionTextHttp4,
+                              positionImage4,
+                              "PageTestJoin",
+                              key);
+
+      //--
       string textHttp = "https://studio.example/Lab";
 
       string textHttpUnderline = "____________________";
@@ -188,10 +216,10 @@ public class PageLab
       int textHttpFontSize = 14;
 
       Vector3 positionTextHttp = new Vector3(_x - 1.0f,
-                                             _y - 3.0f,
+                                             _y - 4.0f,
                                              _z);
 
-      // This link passes a null target, unlike the four rows above it.
+      // This link passes a null target, unlike the five rows above it.
       GO.AddTextUnderlineLink("textHttpLab",
                               textHttp,
                               textHttpUnderline,

@@ -4,7 +4,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq; // for LINQ Any, etc...
 using UnityEngine;
-using SELVIDEX7;
+using static TORRORIO;
 
 /// <summary>
 /// Static page that draws the FS panel and an expandable tree of themes, associations and files
@@ -251,7 +251,7 @@ public class PageTestFS
         return LstId;
     }
 
-    static List<long> Utl_LstLtoLstId(List<SELVIDEX7.AC.AL> LstL)
+    static List<long> Utl_LstLtoLstId(List<AC.AL> LstL)
     {
         List<long> LstId = new List<long>();
         // Flattens the ids of all lists in order into one list.

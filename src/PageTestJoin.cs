@@ -2,7 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.Linq; // for LINQ Any, etc...
 using UnityEngine;
-using SELVIDEX7;
+using static TORRORIO;
 
 /// <summary>
 /// Static page with only a title, link and back button; like PageTestFS it keeps its state in
