@@ -50,11 +50,6 @@ namespace UnityEngine
         {
             return components.OfType<T>().FirstOrDefault();
         }
-
-        public IEnumerable<Component> Components()
-        {
-            return components.ToList();
-        }
     }
 
     public class Component : Object
