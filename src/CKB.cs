@@ -355,10 +355,8 @@ public partial class TORRORIO
         private static void PackAC(MemoryStream ms, AC c)
         {
             long pos = ms.Position;
-            ms.Write(new byte[5], 0, 5);
-            ms.Position = pos;
             ms.WriteByte(2);
-            ms.Position = pos + 5;
+            ms.Write(new byte[4], 0, 4);
             foreach (byte[] f in new[] { AC.ToBA(c.text), AC.ToBA(c.t), AC.ToBA(c.n), AC.ToBA(c.l), AC.ToBA(c.k), c.b })
                 PackMode0(ms, 0, f);
             foreach (AC x in c.LstC) PackAC(ms, x);

@@ -106,7 +106,8 @@ public sealed class G3Server : IDisposable
 
     private AC LstAssociateFS(string repository, string theme, string path)
     {
-        string dir = Path.Combine(Repository(repository), Safe(theme), path == null ? "" : Safe(path));
+        string root = Repository(repository);
+        string dir = Path.Combine(root, Safe(theme), path == null ? "" : Safe(path));
         if (!Directory.Exists(dir)) return Error("no association " + theme + "/" + path);
         var ret = new AC { text = repository, n = theme, l = path };
         foreach (string d in Directory.GetDirectories(dir).OrderBy(x => x, StringComparer.Ordinal))
@@ -114,7 +115,7 @@ public sealed class G3Server : IDisposable
         List<string> files = Files(repository);
         foreach (string f in Directory.GetFiles(dir).OrderBy(x => x, StringComparer.Ordinal))
         {
-            string rel = Path.GetRelativePath(Repository(repository), f).Replace('\\', '/');
+            string rel = Path.GetRelativePath(root, f).Replace('\\', '/');
             ret.C = new AC { text = Path.GetFileName(f), LstL = { new AC.AL { l = new List<uint> { (uint)files.IndexOf(rel) + 1 } } } };
         }
         return ret;
