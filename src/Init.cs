@@ -36,9 +36,10 @@ public class Init : MonoBehaviour
 
     void Awake()
     {
-        // Forced to true, which means Update always reads touches and SetCursor does nothing.
-        // InitRCC also uses persistentDataPath.
-        fAndroid = true;                 //Включить, если требуется тестировать Android в Unity Editor       
+        // Android reads touches; elsewhere Update reads the mouse and keys and SetCursor sets the
+        // cursor. InitRCC also uses persistentDataPath on Android.
+        fAndroid = Application.platform == RuntimePlatform.Android;
+        //fAndroid = true;                 //Включить, если требуется тестировать Android в Unity Editor       
         // This overrides the field's initial 2.0, so the calibration in Update divides 1.0, not
         // 2.0, by the frame count.
         baseCalibration = 1.0f;            // Оперативность выбора пунктов меню

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static TORRORIO;
@@ -125,6 +126,37 @@ public class GameTests
         Assert.Equal("Quit", Game.log.Last());
         Assert.True(Game.player.quit);
         Game.player.quit = false;
+    }
+
+    static void CallInit(string method)
+    {
+        typeof(Init).GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(GameObject.Find("Init").GetComponent<Init>(), null);
+    }
+
+    [Fact]
+    public void Off_Android_the_mouse_clicks_and_the_cursor_is_set()
+    {
+        Game.Home();
+        Application.platform = RuntimePlatform.WindowsPlayer;
+        try
+        {
+            CallInit("Awake");
+            CallInit("SetCursor");
+            Assert.NotNull(Cursor.texture);
+            Physics.pointed = "textHttpHome";
+            Input.mouseButtonDown = true;
+            Game.Frames(1);
+            Input.mouseButtonDown = false;
+            Input.mouseButtonUp = true;
+            Game.Frames(1);
+            Input.mouseButtonUp = false;
+            Assert.Equal("OpenURL https://portal.example", Game.log.Last());
+        }
+        finally
+        {
+            Application.platform = RuntimePlatform.Android;
+            CallInit("Awake");
+        }
     }
 
     [Fact]

@@ -51,8 +51,8 @@ namespace UnityEngine
     public enum KeyCode { UpArrow, DownArrow, LeftArrow, RightArrow, Insert, Delete }
 
     /// <summary>
-    /// The host's touches. This host has no mouse or keyboard: the game reads touches (Init.Awake
-    /// sets fAndroid).
+    /// The host's touches and left mouse button. The game reads touches on Android, the mouse and
+    /// keys elsewhere (Init.Awake sets fAndroid); this host has no keyboard.
     /// </summary>
     public static class Input
     {
@@ -60,16 +60,22 @@ namespace UnityEngine
         public static readonly List<Touch> touches = new List<Touch>();
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
+        /// <summary>Stand-in only: the left button went down or up in this frame, as the host sets it.</summary>
+        public static bool mouseButtonDown, mouseButtonUp;
         public static Vector3 mousePosition { get { return new Vector3(); } }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseButtonDown; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseButtonUp; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
     }
 
+    public enum RuntimePlatform { WindowsPlayer, Android }
+
     public static class Application
     {
         public static string dataPath, persistentDataPath;
+        /// <summary>Stand-in only: set by the host.</summary>
+        public static RuntimePlatform platform;
         /// <summary>Stand-in only: where the host hears of OpenURL, Quit and played sounds.</summary>
         public static Action<string> Log = Console.WriteLine;
         public static void OpenURL(string url) { Log("OpenURL " + url); }

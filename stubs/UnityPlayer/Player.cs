@@ -23,6 +23,7 @@ public sealed class Player
         this.output = output;
         Directory.CreateDirectory(dataDir);
         UnityEngine.Application.dataPath = UnityEngine.Application.persistentDataPath = dataDir;
+        UnityEngine.Application.platform = RuntimePlatform.Android;  // a touch host: the finger's commands are touches
         UnityEngine.Application.Log = s => { output(s); if (s == "Quit") quit = true; };
         new GameObject("Main Camera").AddComponent<Camera>();
         new GameObject("Quad").AddComponent<MeshRenderer>().material = new Material(new Shader("Self-Illumin/Diffuse"));
