@@ -915,7 +915,7 @@ public class GO : MonoBehaviour
         System.Collections.Generic.List<NISOO7.AC> lstC = new System.Collections.Generic.List<NISOO7.AC>();
         for (int i = begin; i <= end; i++)
         {
-            lstC.AddRange(GO.AddTextUnderlineLink(name + i, i.ToString(), "_", color, 24, new Vector3(position.x + i * step, position.y, position.z), link + i, key));
+            lstC.AddRange(GO.AddTextUnderlineLink(name + i, i.ToString(), "_", color, fontSize, new Vector3(position.x + i * step, position.y, position.z), link + i, key));
         }
         return lstC;
     }
