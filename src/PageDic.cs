@@ -64,15 +64,16 @@ public class PageDic{
     GO.DestroyGObyKey(key+"key");
     string s=(GO.FindGO("textWord").Link as GameObject).GetComponent<TextMesh>().text;
     GO.DestroyGO("textWord");
+    string word=s;
     string underline=null;
     // An empty word falls back to the "<word>" placeholder. Otherwise the underline gets one "_"
     // per character: "cat" gives "___".
     if(s==null || s.Length==0){s="<word>";underline="______";}
     else{for(int i=0;i<s.Length;i++){underline+="_";}}
-    // The searched word is passed as the link parameter, so clicking it reopens the editor
-    // starting from that word.
-    GO.AddTextUnderlineLink("textEnterWord", s,underline,GO.ColorBlue,16,new Vector3(_x-1.5f, _y+2f, _z), "PageDic.EnterWord", s, key+"key");
-    AC ret=TORRORIO.SearchDicGtk("en-ru",s);
+    // The searched word, not the placeholder, is passed as the link parameter, so clicking it
+    // reopens the editor starting from that word.
+    GO.AddTextUnderlineLink("textEnterWord", s,underline,GO.ColorBlue,16,new Vector3(_x-1.5f, _y+2f, _z), "PageDic.EnterWord", word, key+"key");
+    AC ret=TORRORIO.SearchDicGtk("en-ru",word);
     string text=null;
     // Each result line is appended with a newline. No results leave text null and an empty result
     // box.
