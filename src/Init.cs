@@ -460,10 +460,10 @@ public class Init : MonoBehaviour
 
         // Limits are x in [-12, 15], y in [-10, 10] and z in [-20, 45]. A step that would cross a
         // limit is cancelled on that axis only.
-        if (cameraGO.transform.position.x + move.x < -12f) { ResetRight(); move.x = 0f; }
-        if (cameraGO.transform.position.x + move.x > 15f) { ResetLeft(); move.x = 0f; }
-        if (cameraGO.transform.position.y + move.y < -10f) { ResetUp(); move.y = 0f; }
-        if (cameraGO.transform.position.y + move.y > 10f) { ResetDown(); move.y = 0f; }
+        if (cameraGO.transform.position.x + move.x < -12f) { ResetLeft(); move.x = 0f; }
+        if (cameraGO.transform.position.x + move.x > 15f) { ResetRight(); move.x = 0f; }
+        if (cameraGO.transform.position.y + move.y < -10f) { ResetDown(); move.y = 0f; }
+        if (cameraGO.transform.position.y + move.y > 10f) { ResetUp(); move.y = 0f; }
         if (cameraGO.transform.position.z + move.z < -20f) { ResetD(); move.z = 0f; }
         if (cameraGO.transform.position.z + move.z > 45f) { ResetI(); move.z = 0f; }
 
