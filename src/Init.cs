@@ -1011,9 +1011,8 @@ public class Init : MonoBehaviour
     public static void InitRCC()
     {
         string pr = null;
-        // The file name is joined with a backslash, not Path.Combine.
-        if (fAndroid) pr = Application.persistentDataPath + @"\res.rcc";
-        else pr = Application.dataPath + @"\res.rcc";
+        if (fAndroid) pr = Path.Combine(Application.persistentDataPath, "res.rcc");
+        else pr = Path.Combine(Application.dataPath, "res.rcc");
         if (!File.Exists(pr)) File.WriteAllBytes(pr, Res.rcc);
         GO.rcc = TORRORIO.TAC.CreateRCC(File.ReadAllBytes(pr));
 

@@ -13,7 +13,7 @@ public class GameTests
     [Fact]
     public void Start_writes_and_reads_res_rcc_and_rewrites_a_stale_one()
     {
-        string pr = Game.data + @"\res.rcc";
+        string pr = Path.Combine(Game.data, "res.rcc");
         Assert.Equal(Res.rcc, File.ReadAllBytes(pr));
         Assert.Equal("1.6", AC.ToStr(TAC.SearchContent("Ver", "Ver", GO.rcc)));
         Assert.Contains(Game.log, s => s.StartsWith("Sound sel.wav"));
