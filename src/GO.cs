@@ -86,15 +86,15 @@ public class GO : MonoBehaviour
         Vector3 positionI = new Vector3(x + 0.1f, y - 0.05f, z);
         Vector3 positionD = new Vector3(x + 0.165f, y - 0.05f, z);
 
-        float hwidth = 0.5f;
-        float hheight = 0.5f;
+        float hwidth = 0.5f * width;
+        float hheight = 0.5f * height;
 
         Vector3[] vertexes = new Vector3[4];
         Vector2[] uvs = new Vector2[4];
         int[] triangles = new int[6];
 
-        // The corners run from -0.5 to -0.5+width, so the quad is centred only when width and
-        // height are 1. With 0.8 it spans -0.5..0.3.
+        // The corners run from -width/2 to width/2, so the quad is centred on the collider. With
+        // 0.8 it spans -0.4..0.4.
         vertexes[0].x = -hwidth;
         vertexes[0].y = -hheight;
 
