@@ -184,12 +184,10 @@ public class PageHome
                               "PageAbout",
                               key);
 
-      // The two Ukrainian fragments are joined with no space between them, so the words meet on
-      // screen exactly as concatenated here.
       string textTORRORIO_4Home =
       "Весь стек програмного забезпечення базується на власних розробках.\n" +
       "The entire software stack is based on our own development.\n" +
-      "Якісно створюємо любе програмне забезпечення, спеціалізуємось" +
+      "Якісно створюємо любе програмне забезпечення, спеціалізуємось " +
       "на складному.\n" +
       "We create any quality software, we specialize in complex.";
 
