@@ -20,9 +20,9 @@ public partial class TORRORIO
             // The end of the record is computed from the header before any payload is read. Every
             // branch seeks back to it before returning, so the caller always lands after the
             // record however many bytes the branch consumed.
-            long pos2 = ReadLen(fg) + pos;
-            int num44 = fg & 3;
-            if (num44 == 1)
+            long nextpos = ReadLen(fg) + pos;
+            int kind = fg & 3;
+            if (kind == 1)
             {
                 AC.AL aL = new AC.AL
                 {
@@ -36,8 +36,8 @@ public partial class TORRORIO
                         // Shifting them left by 5 moves them to bits 8..12 of the value. For
                         // example, fg 0x19 gives 0x18 << 5 = 0x300, and a following byte 0x2A
                         // gives 0x32A.
-                        ushort baseLen = (ushort)(fg & 0xF8);
-                        if (baseLen == 0)
+                        ushort highBits = (ushort)(fg & 0xF8);
+                        if (highBits == 0)
                         {
                             // With no high bits the value fits in one byte, so the list element
                             // type is byte, not ushort.
@@ -45,7 +45,7 @@ public partial class TORRORIO
                         }
                         else
                         {
-                            aL.l = new List<ushort> { (ushort)(As.ReadByte() | (baseLen << 5)) };
+                            aL.l = new List<ushort> { (ushort)(As.ReadByte() | (highBits << 5)) };
                         }
                     }
                     else
@@ -88,8 +88,8 @@ public partial class TORRORIO
                     // The stored count is always one less than the element count.
                     k++;
                     // Bit 2 picks the element width: clear for bytes, set for 16-bit values.
-                    num44 = fg & 4;
-                    if (num44 == 0)
+                    kind = fg & 4;
+                    if (kind == 0)
                     {
                         if (k == 0)
                         {
@@ -153,8 +153,8 @@ public partial class TORRORIO
                     k++;
                     // Header bits 2..3 pick the element type: 4 for bytes, 8 for 16-bit, 12 for
                     // 32-bit and 0 (default) for 64-bit.
-                    num44 = fg & 12;
-                    switch (num44)
+                    kind = fg & 12;
+                    switch (kind)
                     {
                         case 4:
                             if (k == 0)
@@ -292,8 +292,8 @@ public partial class TORRORIO
                         k = (fg & 120) >> 3;
                     }
                     k++;
-                    num44 = fg & 4;
-                    if (num44 == 0)
+                    kind = fg & 4;
+                    if (kind == 0)
                     {
                         if (k == 0)
                         {
@@ -329,8 +329,8 @@ public partial class TORRORIO
                         k = (fg & 0x70) >> 4;
                     }
                     k++;
-                    num44 = fg & 12;
-                    switch (num44)
+                    kind = fg & 12;
+                    switch (kind)
                     {
                         case 4:
                             if (k == 0)
@@ -402,8 +402,8 @@ public partial class TORRORIO
                     // Header bits 3..7 are the count minus one, so 1 to 32 elements, with no
                     // extension byte.
                     int k = (fg >> 3) + 1;
-                    num44 = fg & 4;
-                    if (num44 == 0)
+                    kind = fg & 4;
+                    if (kind == 0)
                     {
                         if (k == 0)
                         {
@@ -429,8 +429,8 @@ public partial class TORRORIO
                     // Header bits 4..7 are the count minus one, so 1 to 16 elements. Bits 2..3
                     // pick bytes (4), 16-bit (8), float (12) or double (0).
                     int l = (fg >> 4) + 1;
-                    num44 = fg & 12;
-                    switch (num44)
+                    kind = fg & 12;
+                    switch (kind)
                     {
                         case 4:
                             if (l == 0)
@@ -479,8 +479,8 @@ public partial class TORRORIO
                     // Same layout as 0xE0, but type codes 12 and 0 give 32-bit and 64-bit
                     // integers, not floating point.
                     int l = (fg >> 4) + 1;
-                    num44 = fg & 12;
-                    switch (num44)
+                    kind = fg & 12;
+                    switch (kind)
                     {
                         case 4:
                             if (l == 0)
@@ -529,10 +529,10 @@ public partial class TORRORIO
                     // Any other high nibble of mode is rejected. The message shows mode in hex.
                     throw new Exception("Error CKB.ReadAttrWithout_b(pos) L mode=" + Convert.ToString(mode, 16));
                 }
-                As.Position = pos2;
+                As.Position = nextpos;
                 return aL;
             }
-            if (num44 == 0)
+            if (kind == 0)
             {
                 AC.AA aA = new AC.AA
                 {
@@ -610,10 +610,10 @@ public partial class TORRORIO
                 {
                     throw new Exception("Error CKB.ReadAttr(pos) A mode=" + Convert.ToString(mode, 16));
                 }
-                As.Position = pos2;
+                As.Position = nextpos;
                 return aA;
             }
-            if (num44 == 3)
+            if (kind == 3)
             {
                 AC.AR aR = new AC.AR
                 {
@@ -800,7 +800,7 @@ public partial class TORRORIO
                     // Any other reference mode is rejected.
                     throw new Exception("Error CKB.ReadAttrWithout_b(pos) R mode=" + Convert.ToString(mode, 16));
                 }
-                As.Position = pos2;
+                As.Position = nextpos;
                 return aR;
             }
             // Header kind 2: a compound record, with its encoding in mode bits 8..11.
@@ -812,22 +812,22 @@ public partial class TORRORIO
             {
                 // Header bits 2..3 give the text length width: none, 1, 2 or 3 bytes. With no
                 // width, or a zero length, text stays unset rather than empty.
-                long num45 = 0L;
-                if (((int)fg & 12) == 4)
+                long textLength = 0L;
+                if ((fg & 12) == 4)
                 {
-                    num45 = As.ReadByte();
+                    textLength = As.ReadByte();
                 }
-                else if (((int)fg & 12) == 8)
+                else if ((fg & 12) == 8)
                 {
-                    num45 = As.ReadUInt16();
+                    textLength = As.ReadUInt16();
                 }
-                else if (((int)fg & 12) == 12)
+                else if ((fg & 12) == 12)
                 {
-                    num45 = As.ReadUInt24();
+                    textLength = As.ReadUInt24();
                 }
-                if (num45 != 0L)
+                if (textLength != 0L)
                 {
-                    aC.text = Encoding.UTF8.GetString(As.Read(num45));
+                    aC.text = Encoding.UTF8.GetString(As.Read(textLength));
                 }
             }
             else if ((mode & 0xF00) == 0xB00)
@@ -852,7 +852,7 @@ public partial class TORRORIO
                 // Any other compound mode is rejected.
                 throw new Exception("Error CKB.ReadAttrWithout_b(pos) C mode=" + Convert.ToString(mode, 16));
             }
-            As.Position = pos2;
+            As.Position = nextpos;
             return aC;
         }
         /// <summary>
@@ -1388,15 +1388,15 @@ public partial class TORRORIO
                     As.Position += 3L;
                     string result = null;
                     long n = 0L;
-                    if (((int)fg & 12) == 4)
+                    if ((fg & 12) == 4)
                     {
                         n = As.ReadByte();
                     }
-                    else if (((int)fg & 12) == 8)
+                    else if ((fg & 12) == 8)
                     {
                         n = As.ReadUInt16();
                     }
-                    else if (((int)fg & 12) == 12)
+                    else if ((fg & 12) == 12)
                     {
                         n = As.ReadUInt24();
                     }
