@@ -268,7 +268,7 @@ public sealed partial class CKB : IDisposable
 						d.a=new byte[]{};
 						break;
 					case 0x20:
-						d.a=(byte)As.ReadByte();
+						d.a=As.ReadByte();
 						break;
 					case 0x40:
 						d.a=As.Read(As.ReadByte());
@@ -291,12 +291,12 @@ public sealed partial class CKB : IDisposable
 				}
 			}else if((mode&0x0F)==0x01){
 			}else if((mode&0x0F)==0x07){
-				d.a=(byte)As.ReadByte();
+				d.a=As.ReadByte();
 			}else if((mode&0x0F)==0x09){
 				if((h&0x80)==0x00) d.a=As.Read(As.ReadByte());
 				else               d.a=As.Read(As.ReadUInt16());
 			}else if((mode&0x0F)==0x0E){
-				d.a=(byte)As.ReadByte();
+				d.a=As.ReadByte();
 			}else if((mode&0x0F)==0x0F){
 				// This mode stores no value; the header and ReadLen alone cover the record.
 				d.a=null;
@@ -315,7 +315,7 @@ public sealed partial class CKB : IDisposable
 						d.r=new byte[]{};
 						break;
 					case 0x20:
-						d.r=(byte)As.ReadByte();
+						d.r=As.ReadByte();
 						break;
 					case 0x40:
 						d.r=As.Read(As.ReadByte());
@@ -344,7 +344,7 @@ public sealed partial class CKB : IDisposable
 				tmp|=(h&0xF8)>>3;
 				d.r=As.Read(tmp);
 			}else if((mode&0xF000)==0x3000){
-				if((h&0x80)==0x00) d.r=(byte)As.ReadByte();
+				if((h&0x80)==0x00) d.r=As.ReadByte();
 				else               d.r=As.Read(As.ReadByte());
 			}else if((mode&0xF000)==0x4000){
 				// Same as the 0x2000 layout, but with six header bits: next byte 1 and h=0x0F give
@@ -366,22 +366,22 @@ public sealed partial class CKB : IDisposable
 				if((h&0x80)==0x00) d.r=As.Read(As.ReadByte());
 				else               d.r=As.Read(As.ReadUInt16());
 			}else if((mode&0xF000)==0xA000){
-				if((h&0x80)==0x00) d.r=(byte)As.ReadByte();
+				if((h&0x80)==0x00) d.r=As.ReadByte();
 				else               d.r=As.Read(As.ReadByte());
 			}else if((mode&0xF000)==0xB000){
 				// The top two header bits choose either a single byte or a block with a 1-, 2- or
 				// 3-byte length prefix.
-				if((h&0xC0)==0x00) d.r=(byte)As.ReadByte();
+				if((h&0xC0)==0x00) d.r=As.ReadByte();
 				else if((h&0xC0)==0x40) d.r=As.Read(As.ReadByte());
 				else if((h&0xC0)==0x80) d.r=As.Read(As.ReadUInt16());
 				else                    d.r=As.Read(As.ReadUInt24());
 			}else if((mode&0xF000)==0xC000){
 			}else if((mode&0xF000)==0xD000){
-				d.r=(byte)As.ReadByte();
+				d.r=As.ReadByte();
 			}else if((mode&0xF000)==0xE000){
-				d.r=(byte)As.ReadByte();
+				d.r=As.ReadByte();
 			}else if((mode&0xF000)==0xF000){
-				if((h&0xC0)==0x00) d.r=(byte)As.ReadByte();
+				if((h&0xC0)==0x00) d.r=As.ReadByte();
 				else if((h&0xC0)==0x40) d.r=As.Read(As.ReadByte());
 				else if((h&0xC0)==0x80) d.r=As.Read(As.ReadUInt16());
 				else                    d.r=As.Read(As.ReadUInt24());
@@ -434,7 +434,7 @@ public sealed partial class CKB : IDisposable
 						d.r=new byte[]{};
 						break;
 					case 0x20:
-						d.r=(byte)As.ReadByte();
+						d.r=As.ReadByte();
 						break;
 					case 0x40:
 						// The skip counts match the prefix widths in ReadAttr: 1, 2, 3, 4 and 5
@@ -470,7 +470,7 @@ public sealed partial class CKB : IDisposable
 				d.r=As.Read(1);
 			}else if((mode&0xF000)==0x3000){
 				if((h&0x80)==0x00){
-					d.r=(byte)As.ReadByte();
+					d.r=As.ReadByte();
 				}else{
 					As.Skip(1);
 					d.r=As.Read(1);
@@ -510,7 +510,7 @@ public sealed partial class CKB : IDisposable
 				}
 			}else if((mode&0xF000)==0xA000){
 				if((h&0x80)==0x00){
-					d.r=(byte)As.ReadByte();
+					d.r=As.ReadByte();
 				}else{
 					As.Skip(1);
 					d.r=As.Read(1);
@@ -518,7 +518,7 @@ public sealed partial class CKB : IDisposable
 				As.Position=nextpos;
 			}else if((mode&0xF000)==0xB000){
 				if((h&0xC0)==0x00){
-					d.r=(byte)As.ReadByte();
+					d.r=As.ReadByte();
 				}else if((h&0xC0)==0x40){
 					As.Skip(1);
 					d.r=As.Read(1);
@@ -532,14 +532,14 @@ public sealed partial class CKB : IDisposable
 				As.Position=nextpos;
 			}else if((mode&0xF000)==0xC000){
 			}else if((mode&0xF000)==0xD000){
-				d.r=(byte)As.ReadByte();
+				d.r=As.ReadByte();
 				As.Position=nextpos;
 			}else if((mode&0xF000)==0xE000){
-				d.r=(byte)As.ReadByte();
+				d.r=As.ReadByte();
 				As.Position=nextpos;
 			}else if((mode&0xF000)==0xF000){
 				if((h&0xC0)==0x00){
-					d.r=(byte)As.ReadByte();
+					d.r=As.ReadByte();
 				}else if((h&0xC0)==0x40){
 					As.Skip(1);
 					d.r=As.Read(1);
@@ -574,7 +574,7 @@ public sealed partial class CKB : IDisposable
 						d.a=new byte[]{};
 						break;
 					case 0x20:
-						d.a=(byte)As.ReadByte();
+						d.a=As.ReadByte();
 						break;
 					case 0x40:
 						As.Skip(1);
@@ -602,7 +602,7 @@ public sealed partial class CKB : IDisposable
 				}
 			}else if((mode&0x0F)==0x01){
 			}else if((mode&0x0F)==0x07){
-				d.a=(byte)As.ReadByte();
+				d.a=As.ReadByte();
 				As.Position=nextpos;
 			}else if((mode&0x0F)==0x09){
 				if((h&0x80)==0x00){
@@ -613,7 +613,7 @@ public sealed partial class CKB : IDisposable
 					d.a=As.Read(1);
 				}
 			}else if((mode&0x0F)==0x0E){
-				d.a=(byte)As.ReadByte();
+				d.a=As.ReadByte();
 				As.Position=nextpos;
 			}else if((mode&0x0F)==0x0F){
 				d.a=null;
