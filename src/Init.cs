@@ -1097,7 +1097,7 @@ public class Init : MonoBehaviour
                 {
                     Cclick.C = new TORRORIO.AC { t = "MeshRenderer", Link = component, text = Init.Color32toString(component.material.color) };
                     component.material.color = GO.ColorClick;
-                    Cclick.Link = (object)System.DateTime.Now.AddMilliseconds((double)Init.deltaClick);
+                    Cclick.Link = System.DateTime.Now.AddMilliseconds(Init.deltaClick);
                     return;
                 }
             }
@@ -1108,7 +1108,7 @@ public class Init : MonoBehaviour
                 {
                     Cclick.C = new TORRORIO.AC { t = "TextMesh", Link = component, text = Init.Color32toString(component.color) };
                     component.color = GO.ColorClick;
-                    Cclick.Link = (object)System.DateTime.Now.AddMilliseconds((double)Init.deltaClick);
+                    Cclick.Link = System.DateTime.Now.AddMilliseconds(Init.deltaClick);
                     return;
                 }
             }
