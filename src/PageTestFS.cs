@@ -149,7 +149,7 @@ public class PageTestFS
                 fl = AC.GetKey() + new FileInfo(Cpar.l).Extension; 
             AC Cque1 = new AC() { text = Cpar.text, t = "ToTempFS",
                 n = ls.Split(';')[0], l = fl };
-            AC Cres1 = AC.PostG3(Cque1);
+            AC.PostG3(Cque1);
             // The viewer fetches the temp copy by URL, so the ToTempFS request must finish before
             // the page opens.
             Application.OpenURL("https://docs.google.com/viewer?url=https://portal.example/temp/"+fl);
